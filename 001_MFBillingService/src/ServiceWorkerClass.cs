@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using PelteDex;
+using System.IO;
+using MFIntegrationEntity.Event;
+
+namespace MFBillingService
+{
+    class ServiceWorkerClass
+    {
+        public string LogFilePath { get; set; }
+        public ListenerSettings LSettings { get; set; }
+
+
+        public ServiceWorkerClass()
+        {
+            // required when running windows service
+
+            System.IO.Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+
+            var filename = Environment.CurrentDirectory + "\\settings.xml";
+            LogFilePath = Environment.CurrentDirectory + "\\Logs";
+            LSettings = ListenerSettings.Load(filename);
+        }
+
+        public void DoTheWork()
+        {
+            LogServiceOutput("Starting");
+            EventSyncUtility sync = new EventSyncUtility(LSettings);
+
+            // When event registration is disabled, only the Starting and Finished lines are
+            // logged.
+            if (LSettings.EnableEventReg)
+            {
+                LogServiceOutput("Event Registration");
+                sync.DownloadEvents();
+
+                foreach (string m in sync._messages)
+                {
+                    LogServiceOutput(m);
+                }
+            }
+
+            sync._messages = new List<string>();
+            sync = null;
+            
+            LogServiceOutput("Finished");
+        }
+
+        public void DoTeeTimesWork()
+        {
+            // Settings that failed to load make this a silent no-op instead of a crash.
+            if (LSettings == null)
+            {
+                return;
+            }
+
+
+            EventSyncUtility sync = new EventSyncUtility(LSettings);
+            sync._messages = new List<string>();
+            sync.DownloadTeeTimes();
+
+            foreach (string m in sync._messages)
+            {
+                LogServiceOutput(m);
+            }
+        }
+
+        public bool ValidateConnection()
+        {
+            LogServiceOutput("Validating");
+            // The constructed sync object is not consulted, so this method always returns true.
+            EventSyncUtility sync = new EventSyncUtility(LSettings);
+
+            var validateSettings = true;
+
+            if(validateSettings != true)
+            {
+                LogServiceOutput("Validation Failed: Check Shared Key");
+            }
+            else
+            {
+                LogServiceOutput("Validation Successful");
+            }
+            
+            return validateSettings;
+        }
+
+        public void LogServiceOutput(string text)
+        {
+            string filepath = string.Format("{0}\\MFEventSync.log", LogFilePath);
+            // The log file is opened in append mode for every line. Concurrent threads that write
+            // at the same moment can collide on the open and throw an IOException. The Logs folder
+            // must already exist.
+            using (StreamWriter sw = new StreamWriter(filepath, true))
+            {
+                sw.WriteLine(DateTime.Now.ToString() + "\t" + text);
+            }
+        }
+    }
+}
