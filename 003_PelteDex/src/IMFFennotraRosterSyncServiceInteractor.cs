@@ -9,7 +9,7 @@ namespace PelteDex
 	/// Unlike the generated client, these calls take no club identifier or system type, so an
 	/// implementation supplies both itself for every call.
 	/// </summary>
-	public interface IMFFennotraRosterSyncServiceInteractor
+	public interface IMFJonasRosterSyncServiceInteractor
 	{
 		List<MemberUpdate> GetChanges(System.DateTime startTime, System.DateTime endTime);
 		RosterSyncUploadResponse UploadChanges(List<Members> members);

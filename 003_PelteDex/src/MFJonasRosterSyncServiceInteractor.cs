@@ -7,7 +7,8 @@ using MFUtility;
 using MFIntegrationEntity.Roster;
 using MFIntegrationEntity;
 using System.ServiceModel;
-using PelteDex.MFJonasRosterSyncService;
+using PelteDex.MFFennotraRosterSyncService;
+using MetaData = MFIntegrationEntity.Roster.MetaData;
 
 namespace PelteDex
 {

@@ -10,6 +10,8 @@ namespace MFIntegrationEntity.Roster
 		Address,
 		Email,
 		CustomRosterField,
-		MemberType
+		MemberType,
+		A,
+		P
 	}
 }

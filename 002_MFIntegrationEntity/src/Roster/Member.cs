@@ -83,7 +83,7 @@ namespace MFIntegrationEntity.Roster
 
         /// <summary>
         /// Sets only the id and name fields and leaves every list and the hashtable null; basicInfo
-        /// is not read. The last name is read from "LastName", not "lastName".
+        /// is not read.
         /// </summary>
         public MemberJson(JObject json, Boolean basicInfo)
         {
@@ -91,7 +91,7 @@ namespace MFIntegrationEntity.Roster
             ParentMemberId = ReadProperty(json, "parentMemberId");
             FirstName = ReadProperty(json, "firstName");
             MiddleName = ReadProperty(json, "middleName",true);
-            LastName = ReadProperty(json, "LastName");
+            LastName = ReadProperty(json, "lastName");
         }
         
         /// <summary>

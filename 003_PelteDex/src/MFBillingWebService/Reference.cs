@@ -264,7 +264,7 @@ namespace PelteDex.MFBillingWebService {
     
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class JonasEventIntegrationServiceClient : System.ServiceModel.ClientBase<IJonasEventIntegrationService>, IJonasEventIntegrationService {
+    public class JonasEventIntegrationServiceClient : System.ServiceModel.ClientBase<IFennotraEventIntegrationService>, IFennotraEventIntegrationService {
         
         public JonasEventIntegrationServiceClient() {
         }

@@ -1,4 +1,4 @@
-namespace PelteDex.MFJonasRosterSyncService {
+namespace PelteDex.MFFennotraRosterSyncService {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,4 +1,4 @@
-namespace PelteDex.MFJonasRosterSyncService {
+namespace PelteDex.MFFennotraRosterSyncService {
     /// <summary>
     /// Reply of a roster sync call; the data contract name and namespace must match the service
     /// exactly, or the members come back unset.
