@@ -4,7 +4,7 @@ using System.Data;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using System.Web;
+using System.Linq;
 using MFIntegrationEntity.Event;
 using MFIntegrationEntity.Fennotra;
 using MFIntegrationEntity.Roster;
@@ -178,16 +178,32 @@ namespace MFIntegration.Tests
             Assert.Equal("M1", basic.MemberId);
         }
 
+        /// <summary>
+        /// GetURL runs in a domain of its own: under Mono, HttpUtility puts the web configuration in
+        /// place of the program's, which would drop the WCF client endpoints of the other tests.
+        /// </summary>
+        public class SignedUrl : MarshalByRefObject
+        {
+            public string[] Get()
+            {
+                var rsa = new RSACryptoServiceProvider(1024);
+                var settings = new RosterFeedSettings { VendorID = "V1", UserID = "U1", RSA = rsa };
+                return new[] { settings.GetURL("home/page"), rsa.ToXmlString(false) };
+            }
+        }
+
         [Fact]
         public void RosterFeedUrlCarriesVerifiableSignature()
         {
-            var rsa = new RSACryptoServiceProvider(1024);
-            var settings = new RosterFeedSettings { VendorID = "V1", UserID = "U1", RSA = rsa };
-            var query = HttpUtility.ParseQueryString(settings.GetURL("home/page"));
+            var domain = AppDomain.CreateDomain("SignedUrl", null, AppDomain.CurrentDomain.SetupInformation);
+            var result = ((SignedUrl)domain.CreateInstanceAndUnwrap(typeof(SignedUrl).Assembly.FullName, typeof(SignedUrl).FullName)).Get();
+            AppDomain.Unload(domain);
+
+            var query = result[0].Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1]));
             Assert.Equal("home/page", query["page"]);
             var signed = Encoding.Unicode.GetBytes(query["time"] + "|V1|U1|home/page");
             var verifier = new RSACryptoServiceProvider();
-            verifier.ImportParameters(rsa.ExportParameters(false));
+            verifier.FromXmlString(result[1]);
             Assert.True(verifier.VerifyData(signed, new SHA1CryptoServiceProvider(), Convert.FromBase64String(query["value"])));
         }
     }

@@ -42,9 +42,9 @@ namespace MFBillingService
             {
                 _teeTimesTimer = new System.Timers.Timer();
                 // The setting is divided into 60000, so a value of 2 gives a 30000 ms period. Zero
-                // throws here. Note that the interval is never assigned to the timer, so the timer
-                // keeps its default period.
+                // throws here.
                 _teeTimesTimerInterval = 60000 / _listenerSettings.TeeTimesSyncInterval;
+                _teeTimesTimer.Interval = _teeTimesTimerInterval;
             }
             if (_listenerSettings != null && _listenerSettings.EnableEventReg)
             {

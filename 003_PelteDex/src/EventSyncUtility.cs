@@ -52,8 +52,8 @@ namespace PelteDex
         
         public List<BillingCHIT> LoadEventRegChits(MFIntegrationEntity.Event.Location eventRegLocation)
         {
-            // With no clubcal_id passed, the id stays at -1, no service call is made, and the
-            // result is an empty list.
+            // With no clubcal_id and no date, the location's unbilled chits of every date are
+            // fetched.
             return LoadEventRegChits(eventRegLocation, DateTime.MinValue);
         }
 
@@ -68,11 +68,20 @@ namespace PelteDex
 
             try
             {
-                // Only positive ids reach the service. A service failure is logged and treated as
-                // no data.
+                // A positive id fetches that event's chits; otherwise the location's unbilled chits,
+                // of the date when one is given, are fetched and marked billed so each is imported
+                // once. A service failure is logged and treated as no data.
                 if (clubcal_id > 0)
                 {
                     result = Client.GetEventDataByClubCalID(Settings.MF_ID, clubcal_id, Environment.MachineName, false);
+                }
+                else if (date != DateTime.MinValue)
+                {
+                    result = Client.GetSpecificDateEventData(Settings.MF_ID, date, false, eventRegLocation.SalesArea, Environment.MachineName, true);
+                }
+                else
+                {
+                    result = Client.GetEventData(Settings.MF_ID, false, eventRegLocation.SalesArea, Environment.MachineName, true);
                 }
             }
             catch (Exception ex)
@@ -310,10 +319,8 @@ namespace PelteDex
                     lists.Parms = BillingParms;
                     lists.Chits = chitFiles;
 
-                    // The file name has minute precision and a 12-hour "hh" clock, so 1:05 PM and
-                    // 1:05 AM on the same day produce the same name, which StreamWriter
-                    // overwrites.
-                    usePath = usePath + DateTime.Now.ToString("yyyyMMddhhmm") + ".xml";
+                    // The file name has minute precision on a 24-hour clock.
+                    usePath = usePath + DateTime.Now.ToString("yyyyMMddHHmm") + ".xml";
 
                     var s = XmlHelper.Serialize(lists, "Jam2Jonas");
                     AddDebugMessage(s);
