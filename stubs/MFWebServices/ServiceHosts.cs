@@ -14,6 +14,8 @@ namespace MFWebServices
         {
             var hosts = new List<ServiceHost>();
             hosts.Add(Open(new EventIntegrationService(dataFolder), typeof(IFennotraEventIntegrationService), baseAddress + "EventIntegrationService"));
+            hosts.Add(Open(new RosterSyncService(dataFolder), typeof(IRosterSyncService), baseAddress + "RosterSyncService"));
+            hosts.Add(Open(new ProxyService(dataFolder), typeof(IService), baseAddress + "ProxyService"));
             return hosts;
         }
 

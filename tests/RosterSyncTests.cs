@@ -1,0 +1,257 @@
+using System;
+using System.IO;
+using System.Linq;
+using MFIntegrationEntity.Roster;
+using MFUtility.Utility;
+using MFWebServices;
+using PelteDex;
+using Xunit;
+
+namespace MFIntegration.Tests
+{
+    public class RosterSyncTests
+    {
+        private readonly string _root = TempFolder.Create();
+        private readonly string _logs;
+        private readonly string _statusFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MFStatus.xml");
+
+        public RosterSyncTests()
+        {
+            _logs = Path.Combine(_root, "Logs") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(_logs);
+            File.Delete(_statusFile);
+        }
+
+        private MFSyncProvider Provider(string product = "JCM")
+        {
+            return new MFSyncProvider(new CHOProxyInteractor("01"), new MFJonasRosterSyncServiceInteractor(product, "CLUB1001"),
+                "01", 5, Path.Combine(_root, "Updates"), product, "12", "CLUB1001", _logs);
+        }
+
+        private string Log()
+        {
+            return File.ReadAllText(_logs + "MFRosterSync.log");
+        }
+
+        private static RosterSyncData Roster(WebServices services)
+        {
+            return DataFile.Load<RosterSyncData>(Path.Combine(services.DataFolder, "RosterSync.xml"));
+        }
+
+        private static string[] Uploaded(WebServices services)
+        {
+            return Roster(services).Members.Select(m => m.MembershipData.Member.MemberNumber).OrderBy(n => n).ToArray();
+        }
+
+        private static void EditData<T>(string folder, string file, Action<T> edit)
+        {
+            var path = Path.Combine(folder, file);
+            var data = DataFile.Load<T>(path);
+            edit(data);
+            DataFile.Save(data, path);
+        }
+
+        [Fact]
+        public void JcmSyncUploadsOnlyChangedMembers()
+        {
+            using (var services = new WebServices())
+            {
+                Assert.True(Provider().Sync());
+                Assert.Equal(new[] { "1001", "1002", "1003" }, Uploaded(services));
+
+                var updatesFile = File.ReadAllText(Path.Combine(_root, "Updates", "RosterUpdates.xml"));
+                Assert.DoesNotContain("<", updatesFile);
+                var previous = XmlHelper.Deserialize<string, Members>(CryptographyUtility.Decrypt(updatesFile));
+                Assert.Equal(new[] { "1001", "1002", "1003" }, previous.Keys.OrderBy(k => k));
+
+                // the accounting side changes one member; the next sync uploads only that one
+                var change = new MemberUpdate { MemberNumber = "1001", CompanyCode = "01" };
+                change.EntityUpdates.Add(new EntityUpdate { EntityType = "Member", EntityId = "1001" });
+                change.EntityUpdates[0].EntityValues.Add(new EntityValue("FirstName", "Anne", "FirstName"));
+                new CHOProxyInteractor("01").Request(XmlHelper.Serialize(new[] { change }.ToList(), "MemberUpdates"));
+                File.WriteAllText(_logs + "MFRosterSync.log", "");
+
+                Assert.True(Provider().Sync());
+                Assert.Contains("1 Updates to Send", Log());
+                Assert.Equal("Anne", Roster(services).Members.Single(m => m.MembershipData.Member.MemberNumber == "1001").MembershipData.Member.FirstName);
+            }
+        }
+
+        [Fact]
+        public void RosterChangeReachesProxyAndStatusMoves()
+        {
+            using (var services = new WebServices())
+            {
+                var before = DateTime.Now;
+                Assert.True(Provider().Sync());
+
+                var proxy = DataFile.Load<ProxyData>(Path.Combine(services.DataFolder, "Proxy.xml"));
+                Assert.Equal("555-0102", proxy.Members.Single(m => m.Member.MemberNumber == "1002").Member.CellPhone);
+
+                var status = DataFile.Load<MFSyncStatus>(_statusFile);
+                Assert.True(status.LastSend >= before);
+                Assert.True(status.LastReceive >= status.LastSend);
+                Assert.True(status.LastImport >= status.LastSend);
+                Assert.Contains("Get Updates from MF: Done;", status.LastStatus);
+            }
+        }
+
+        [Fact]
+        public void RefusedConnectionUploadsNothing()
+        {
+            using (var services = new WebServices(data => EditData<RosterSyncData>(data, "RosterSync.xml", r => r.ClubIdentifier = "OTHER")))
+            {
+                Assert.False(Provider().Sync());
+                Assert.Empty(Uploaded(services));
+                Assert.Contains("Unknown club CLUB1001", Log());
+            }
+        }
+
+        [Fact]
+        public void RequestFullUploadGivesFullSync()
+        {
+            using (var services = new WebServices(data => EditData<RosterSyncData>(data, "RosterSync.xml", r => r.RequestFullUpload = true)))
+            {
+                Assert.True(Provider().Sync());
+                Assert.Contains("Performing a Full Sync", Log());
+                // a full sync leaves out resigned members
+                Assert.Equal(new[] { "1001", "1002" }, Uploaded(services));
+                Assert.False(DataFile.Load<MFSyncStatus>(_statusFile).FullSync);
+            }
+        }
+
+        [Fact]
+        public void MoreThanTenMembersGoInBatchesOfTen()
+        {
+            using (var services = new WebServices(data => EditData<ProxyData>(data, "Proxy.xml", p =>
+            {
+                for (var i = 1; i <= 9; i++)
+                {
+                    var copy = XmlHelper.Deserialize<Members>(XmlHelper.Serialize(p.Members[1].Members));
+                    copy.MembershipData.Member.MemberNumber = "20" + i;
+                    p.Members.Add(new StoredMember { Members = copy });
+                }
+            })))
+            {
+                Assert.True(Provider().Sync());
+                Assert.Contains("Sending Batch 1", Log());
+                Assert.Contains("Sending Batch 2", Log());
+                Assert.DoesNotContain("Sending Batch 3", Log());
+                Assert.Equal(12, Uploaded(services).Length);
+            }
+        }
+
+        [Fact]
+        public void SyncPhotosUploadsMemberPhoto()
+        {
+            using (var services = new WebServices())
+            {
+                Assert.True(Provider().Sync());
+                Assert.Equal(File.ReadAllBytes(Path.Combine(services.DataFolder, "Photos", "ann.jpg")),
+                             File.ReadAllBytes(Path.Combine(services.DataFolder, "Images", "1001.jpg")));
+            }
+        }
+
+        [Fact]
+        public void EncoreSyncUsesJsonRequest()
+        {
+            using (var services = new WebServices())
+            {
+                Assert.True(Provider("ENCORE").Sync());
+                Assert.Contains("Performing Specialized Encore Sync", Log());
+                Assert.Contains("Unable to get Database Info", Log());
+                Assert.Equal(new[] { "1001", "1002", "1003" }, Uploaded(services));
+                var ann = Roster(services).Members.Single(m => m.MembershipData.Member.MemberNumber == "1001").MembershipData.Member;
+                Assert.Equal("Springfield", ann.Addresses[0].City);
+                Assert.Equal("ann@club.test", ann.Emails[0].EmailAddress);
+            }
+        }
+
+        [Fact]
+        public void SetupModeSkipsRoster()
+        {
+            using (var services = new WebServices())
+            {
+                DataFile.Save(new MFSyncStatus { SetupMode = true }, _statusFile);
+                Assert.True(Provider().Sync());
+                Assert.Contains("Skipping Roster Sync: Setup Mode is Enabled", Log());
+                Assert.Empty(Uploaded(services));
+                var uploaded = DataFile.Load<UploadedConfiguration>(Path.Combine(services.DataFolder, "UploadedConfiguration.xml"));
+                Assert.Equal("Active", uploaded.Configuration.Configuration.Statuses[0].Description);
+            }
+        }
+
+        [Fact]
+        public void ProxyReadsAndImageSave()
+        {
+            using (new WebServices())
+            {
+                var provider = Provider();
+                Assert.Equal(new[] { "1001", "1002", "1003", "1004" }, provider.GetAllMembers().AllCompanyMembers.AllMembers);
+                Assert.Equal("Full Member", provider.GetMetaData().Configuration.Types[0].Description);
+                Assert.Equal("Lee", provider.GetMemberInfoFromJonas("1001").MembershipData.Member.LastName);
+                Assert.Null(provider.GetMemberInfoFromJonas("9999"));
+
+                var update = provider.GetMFUpdates(DateTime.Now.AddDays(-1)).Single();
+                Assert.Equal("Update", update.Action);
+                Assert.Equal("01", update.CompanyCode);
+
+                var saved = provider.SaveImage("photo.jpg", new byte[] { 1, 2, 3 });
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
+                File.Delete(saved);
+            }
+        }
+
+        [Fact]
+        public void CheckMemberDataSkipsMissingNameAndResigned()
+        {
+            var provider = Provider();
+            var output = "";
+            var member = new Members { MembershipData = new MembershipData() };
+            member.MembershipData.Member.FirstName = "Ann";
+            Assert.False(provider.CheckMemberData("1", member, false, ref output));
+            Assert.Equal("Skipping: Invalid Name (Missing either First or Last Name)", output);
+
+            member.MembershipData.Member.LastName = "Lee";
+            member.MembershipData.Member.DateResigned = "2020-01-31";
+            Assert.False(provider.CheckMemberData("1", member, false, ref output));
+            Assert.Equal("Skipping: Resigned Member", output);
+            Assert.True(provider.CheckMemberData("1", member, true, ref output));
+            member.MembershipData.Member.DateResigned = DateTime.Now.AddDays(30).ToString("s");
+            Assert.True(provider.CheckMemberData("1", member, false, ref output));
+        }
+
+        [Fact]
+        public void ResetUpdatesFileDeletesIt()
+        {
+            var provider = Provider();
+            var file = Path.Combine(_root, "Updates", "RosterUpdates.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "");
+            Assert.Empty(provider.GetPreviouslyUpdatedMembers(file));
+            Assert.True(provider.ResetUpdatesFile());
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void CustomActionsWithoutDatabaseLogAndReturnEmpty()
+        {
+            var clubSelect = new ClubSelectCustomActionProvider();
+            Assert.Empty(clubSelect.LoadAddressTypes("01"));
+            var id = "stale";
+            Assert.False(clubSelect.CheckMemberAddress("01", "1001-01", "Home", ref id));
+            Assert.Equal("", id);
+            Assert.Contains("Unable to get Database Info", clubSelect.Messages);
+
+            var encore = new EncoreCustomActionProvider(_logs);
+            Assert.Empty(encore.LoadAddressTypes("01"));
+            id = "stale";
+            Assert.False(encore.CheckMemberAddress("01", "1001", "1", ref id));
+            Assert.Equal("", id);
+            Assert.False(encore.CheckMemberEmailAddress("01", "1001", "1", ref id));
+            Assert.False(encore.AddAddressesForMembersWithEmailAddresses("01"));
+            Assert.Contains("Unable to get Database Info", encore.Messages);
+            Assert.Contains("Unable to get Database Info", File.ReadAllText(_logs + "EncoreCustomActions.log"));
+        }
+    }
+}
