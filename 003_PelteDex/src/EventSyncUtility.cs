@@ -58,8 +58,8 @@ namespace PelteDex
         }
 
         /// <summary>
-        /// Fetches chits for one club calendar id. BillingParms is replaced only when the response
-        /// carries Parms.
+        /// Fetches chits for one club calendar id, or the location's chits. BillingParms is replaced
+        /// only when the response carries Parms.
         /// </summary>
         public List<BillingCHIT> LoadEventRegChits(MFIntegrationEntity.Event.Location eventRegLocation, DateTime date, int clubcal_id = -1)
         {
