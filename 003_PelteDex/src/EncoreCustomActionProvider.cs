@@ -96,7 +96,7 @@ namespace PelteDex
             // Add Record if not found
             if (tbl != null && tbl.Rows.Count == 0)
             {
-                tbl = Query("INSERT INTO " + table + " (MemberID, AddressTypeID, CompanyID) OUTPUT INSERTED.ID SELECT m.ID, @addressTypeID, m.CompanyID" + member,
+                tbl = Query("INSERT INTO " + table + " (MemberID, AddressTypeID) OUTPUT INSERTED.ID SELECT m.ID, @addressTypeID" + member,
                             "Error adding " + table + " Record", companyCode, memberNumber, addressTypeID);
             }
             if (tbl != null && tbl.Rows.Count > 0)
