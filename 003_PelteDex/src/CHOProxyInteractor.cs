@@ -44,7 +44,7 @@ namespace PelteDex
             return Call(c => c.GetPhoto(imageName, _companyCode, imageType, FormatDate(endDate), memberNumber, RosterEncryptUtility.ENCRYPTION_KEY));
         }
 
-        public static string FormatDate(DateTime dateTime)
+        private static string FormatDate(DateTime dateTime)
         {
             return dateTime.ToString("s", CultureInfo.InvariantCulture);
         }

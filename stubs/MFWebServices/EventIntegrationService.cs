@@ -123,12 +123,15 @@ namespace MFWebServices
             {
                 return response;
             }
-            foreach (var record in _data.Chits.Where(c => !c.Billed && match(c)))
+            foreach (var record in _data.Chits.Where(c => !c.Billed && match(c)).ToList())
             {
                 response.Chits.Add(record.Chit);
-                record.Billed = record.Billed || markAsBilled;
+                record.Billed = markAsBilled;
             }
-            Save();
+            if (markAsBilled)
+            {
+                Save();
+            }
             return response;
         }
 
