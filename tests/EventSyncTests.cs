@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Xml.Linq;
+using System.Xml.Serialization;
 using MFIntegrationEntity.Billing;
 using MFIntegrationEntity.Event;
 using MFWebServices;
@@ -53,7 +55,8 @@ namespace MFIntegration.Tests
 
                 var saved = Directory.GetFiles(settings.Jonas_Local_Save_Path).Single();
                 Assert.True(Path.GetFileName(saved) == minute + ".xml" || Path.GetFileName(saved) == DateTime.Now.ToString("yyyyMMddHHmm") + ".xml");
-                var lists = MFUtility.Utility.XmlHelper.Deserialize<BillingDetailResponse>(File.ReadAllText(saved).Replace("Jam2Jonas", "BillingDetailResponse"));
+                var jam2Jonas = new XmlSerializer(typeof(BillingDetailResponse), new XmlRootAttribute("Jam2Jonas"));
+                var lists = (BillingDetailResponse)jam2Jonas.Deserialize(XDocument.Load(saved).CreateReader());
                 Assert.Equal(new[] { "501-1002", "501-1001" }, lists.Chits.Select(c => c.ChitHeader.ReferenceNumber));
                 var first = lists.Chits[1];
                 Assert.Equal("4", first.ChitHeader.Covers);

@@ -56,8 +56,20 @@ namespace MFIntegration.Tests
         {
             using (var services = new WebServices())
             {
+                var before = DateTime.Now;
                 Assert.True(Provider().Sync());
                 Assert.Equal(new[] { "1001", "1002", "1003" }, Uploaded(services));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(services.DataFolder, "Photos", "ann.jpg")),
+                             File.ReadAllBytes(Path.Combine(services.DataFolder, "Images", "1001.jpg")));
+
+                var proxy = DataFile.Load<ProxyData>(Path.Combine(services.DataFolder, "Proxy.xml"));
+                Assert.Equal("555-0102", proxy.Members.Single(m => m.Member.MemberNumber == "1002").Member.CellPhone);
+
+                var status = DataFile.Load<MFSyncStatus>(_statusFile);
+                Assert.True(status.LastSend >= before);
+                Assert.True(status.LastReceive >= status.LastSend);
+                Assert.True(status.LastImport >= status.LastSend);
+                Assert.Contains("Get Updates from MF: Done;", status.LastStatus);
 
                 var updatesFile = File.ReadAllText(Path.Combine(_root, "Updates", "RosterUpdates.xml"));
                 Assert.DoesNotContain("<", updatesFile);
@@ -74,25 +86,6 @@ namespace MFIntegration.Tests
                 Assert.True(Provider().Sync());
                 Assert.Contains("1 Updates to Send", Log());
                 Assert.Equal("Anne", Roster(services).Members.Single(m => m.MembershipData.Member.MemberNumber == "1001").MembershipData.Member.FirstName);
-            }
-        }
-
-        [Fact]
-        public void RosterChangeReachesProxyAndStatusMoves()
-        {
-            using (var services = new WebServices())
-            {
-                var before = DateTime.Now;
-                Assert.True(Provider().Sync());
-
-                var proxy = DataFile.Load<ProxyData>(Path.Combine(services.DataFolder, "Proxy.xml"));
-                Assert.Equal("555-0102", proxy.Members.Single(m => m.Member.MemberNumber == "1002").Member.CellPhone);
-
-                var status = DataFile.Load<MFSyncStatus>(_statusFile);
-                Assert.True(status.LastSend >= before);
-                Assert.True(status.LastReceive >= status.LastSend);
-                Assert.True(status.LastImport >= status.LastSend);
-                Assert.Contains("Get Updates from MF: Done;", status.LastStatus);
             }
         }
 
@@ -142,17 +135,6 @@ namespace MFIntegration.Tests
         }
 
         [Fact]
-        public void SyncPhotosUploadsMemberPhoto()
-        {
-            using (var services = new WebServices())
-            {
-                Assert.True(Provider().Sync());
-                Assert.Equal(File.ReadAllBytes(Path.Combine(services.DataFolder, "Photos", "ann.jpg")),
-                             File.ReadAllBytes(Path.Combine(services.DataFolder, "Images", "1001.jpg")));
-            }
-        }
-
-        [Fact]
         public void EncoreSyncUsesJsonRequest()
         {
             using (var services = new WebServices())
@@ -196,8 +178,9 @@ namespace MFIntegration.Tests
                 Assert.Equal("Update", update.Action);
                 Assert.Equal("01", update.CompanyCode);
 
-                var saved = provider.SaveImage("photo.jpg", new byte[] { 1, 2, 3 });
-                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
+                provider.SaveImage("photo.jpg", new byte[] { 0xFF, 0xD8, 1, 2, 3, 4, 5, 6 });
+                var saved = provider.SaveImage("photo.jpg", new byte[] { 0xFF, 0xD8, 9 });
+                Assert.Equal(new byte[] { 0xFF, 0xD8, 9 }, File.ReadAllBytes(saved));
                 File.Delete(saved);
             }
         }

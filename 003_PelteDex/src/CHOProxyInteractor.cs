@@ -50,7 +50,7 @@ namespace PelteDex
         }
 
         /// <summary>
-        /// Closes the client after the call, or aborts it when closing fails.
+        /// Closes the client after the call, or aborts it when the call or the close fails.
         /// </summary>
         private T Call<T>(Func<ServiceClient, T> call)
         {

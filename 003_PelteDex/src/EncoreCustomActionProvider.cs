@@ -69,9 +69,9 @@ namespace PelteDex
         /// </summary>
         public bool AddAddressesForMembersWithEmailAddresses(string companyCode)
         {
-            var tbl = Query(@"INSERT INTO MemberAddress (MemberID, AddressTypeID, CompanyID)
+            var tbl = Query(@"INSERT INTO MemberAddress (MemberID, AddressTypeID)
                                 OUTPUT INSERTED.ID
-                                SELECT e.MemberID, e.AddressTypeID, m.CompanyID FROM MemberEmailAddress e
+                                SELECT e.MemberID, e.AddressTypeID FROM MemberEmailAddress e
                                 INNER JOIN Member m on m.ID = e.MemberID
                                 INNER JOIN Company c on c.ID = m.CompanyID
                                 WHERE c.CompanyCode = @companyCode

@@ -330,7 +330,7 @@ namespace PelteDex
         public String SaveImage(String photoFileName, byte[] imageBytes)
         {
             MemoryStream ms = new MemoryStream(imageBytes);
-            var myfilestream = new FileStream(_imagesDirectory + photoFileName, FileMode.OpenOrCreate,
+            var myfilestream = new FileStream(_imagesDirectory + photoFileName, FileMode.Create,
                                               FileAccess.Write);
 
             var br = new BinaryWriter(myfilestream);

@@ -5,7 +5,7 @@ namespace MFUtility.Utility.StringExtensions
 {
     /// <summary>
     /// Conversions of text read from data rows, XML attributes and configuration values. None of
-    /// them throws: a null or unreadable value gives the type's empty value.
+    /// them throws: a null or unreadable value gives 0, "0", DateTime.MinValue or false.
     /// </summary>
     public static class StringExtensions
     {

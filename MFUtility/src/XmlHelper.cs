@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Xml.Serialization;
 
 namespace MFUtility.Utility
 {
     /// <summary>
     /// XmlSerializer text for requests, responses and the roster updates file. The text starts
-    /// with an XML declaration.
+    /// with an XML declaration that names UTF-8, the encoding the text is saved in.
     /// </summary>
     public static class XmlHelper
     {
@@ -57,7 +58,7 @@ namespace MFUtility.Utility
 
         private static string Serialize(object value, XmlSerializer serializer)
         {
-            using (var writer = new StringWriter())
+            using (var writer = new Utf8StringWriter())
             {
                 serializer.Serialize(writer, value);
                 return writer.ToString();
@@ -70,6 +71,11 @@ namespace MFUtility.Utility
             {
                 return serializer.Deserialize(reader);
             }
+        }
+
+        private class Utf8StringWriter : StringWriter
+        {
+            public override Encoding Encoding => Encoding.UTF8;
         }
     }
 
