@@ -34,10 +34,10 @@ namespace MFBillingService
             _timer = ConfigurationManager.AppSettings["TimerInterval"].ToString().ToInt();
 
             //TeeTimesTimer Initialize
-            var filename = Environment.CurrentDirectory + "\\settings.xml";
+            var filename = AppDomain.CurrentDomain.BaseDirectory + "\\settings.xml";
             _listenerSettings = ListenerSettings.Load(filename);
-            // If the settings fail to load, neither timer is created, and the service starts
-            // without doing any work.
+            // The settings are read beside the program, whatever the current directory. If they
+            // fail to load, neither timer is created, and the service starts without doing any work.
             if (_listenerSettings != null && _listenerSettings.EnableTeeTimes)
             {
                 _teeTimesTimer = new System.Timers.Timer();
@@ -227,7 +227,8 @@ namespace MFBillingService
                 if (canRun)
                 {
                     // Each tick starts a new thread without waiting. If a sync takes longer than
-                    // the interval, the runs overlap on the shared worker and its log file.
+                    // the interval, the runs overlap on the shared worker, which writes its log
+                    // one line at a time.
                     var thread = new System.Threading.Thread(_worker.DoTheWork);
                     thread.Start();
                 }
@@ -252,8 +253,9 @@ namespace MFBillingService
             // reload settings from XML if elapsed time exceeds one minute
             if (DateTime.Now.Subtract(lastSettingsReload).TotalMinutes > 1)
             {
-                var filename = Environment.CurrentDirectory + "\\settings.xml";
+                var filename = AppDomain.CurrentDomain.BaseDirectory + "\\settings.xml";
                 _listenerSettings = ListenerSettings.Load(filename);
+                _worker.LSettings = _listenerSettings;
 
                 lastSettingsReload = DateTime.Now;
             }

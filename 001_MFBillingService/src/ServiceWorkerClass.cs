@@ -10,6 +10,7 @@ namespace MFBillingService
     {
         public string LogFilePath { get; set; }
         public ListenerSettings LSettings { get; set; }
+        private static readonly object _logLock = new object();
 
 
         public ServiceWorkerClass()
@@ -89,12 +90,14 @@ namespace MFBillingService
         public void LogServiceOutput(string text)
         {
             string filepath = string.Format("{0}\\MFEventSync.log", LogFilePath);
-            // The log file is opened in append mode for every line. Concurrent threads that write
-            // at the same moment can collide on the open and throw an IOException. The Logs folder
-            // must already exist.
-            using (StreamWriter sw = new StreamWriter(filepath, true))
+            // The log file is opened in append mode for every line, one thread at a time, so
+            // concurrent syncs do not collide on the open. The Logs folder must already exist.
+            lock (_logLock)
             {
-                sw.WriteLine(DateTime.Now.ToString() + "\t" + text);
+                using (StreamWriter sw = new StreamWriter(filepath, true))
+                {
+                    sw.WriteLine(DateTime.Now.ToString() + "\t" + text);
+                }
             }
         }
     }
