@@ -60,6 +60,12 @@ namespace MFIntegration.Tests
             Assert.Equal(1, evt.BreakoutHeadcounts[0].MinCount);
             Assert.True(evt.BreakoutHeadcounts[1].ExcludeTotal && evt.BreakoutHeadcounts[1].NonMember);
 
+            table.Rows.Add("<CONFIG><REG_HEADCOUNT BRKOUT_FLAG=\"1\" /></CONFIG>");
+            var noHeadings = new CalendarEvent();
+            noHeadings.ReadBreakoutHeadCount(table.Rows[1]);
+            Assert.True(noHeadings.BreakoutHeadcount);
+            Assert.Empty(noHeadings.BreakoutHeadcounts);
+
             var reg = new UserRegistration { RegistrationID = 5, BreakoutHeadcounts = evt.BreakoutHeadcounts };
             reg.ReadBreakoutHeadCount("<REG><USER_REG_HEADCOUNT><HC NO=\"2\" HEADCOUNT=\"3\" /><HC NO=\"9\" HEADCOUNT=\"4\" /></USER_REG_HEADCOUNT></REG>");
             Assert.Equal(0, reg.BreakoutHeadcounts[0].HeadCount);
@@ -137,6 +143,13 @@ namespace MFIntegration.Tests
             Assert.Same(m.Addresses[1], m.GetMemberAddress("work", "A1_CITY"));
             Assert.Same(m.Addresses[0], m.GetMemberAddress("", "A1_CITY"));
             Assert.Null(m.GetMemberAddress("", "CITY"));
+
+            // an address with no location type, and one with no city
+            m.Addresses.Add(new Address { Location = "Cabin" });
+            Assert.Null(m.GetMemberAddress("boat", "A1_CITY"));
+            Assert.Equal("", m.GetMemberProperty("[Boat] City", "", "BOAT"));
+            Assert.Null(m.GetMemberProperty("A3_CITY", "ADR2_CSZ"));
+            Assert.Equal("", m.TransformedFieldValues["ADR2_CITY"]);
         }
 
         [Fact]
@@ -165,17 +178,25 @@ namespace MFIntegration.Tests
         public void MemberJsonReadsCamelCaseKeys()
         {
             var json = JObject.Parse(@"{ memberId: 'M1', memberNumber: '100', firstName: 'Ann', lastName: 'Lee',
-                middleName: { value: 'Q' }, addresses: [ { addressType: 'HOME', location: 'US', zipCode: { value: '12345' } } ],
+                middleName: { value: 'Q' }, addresses: [ { addressType: 'HOME', location: 'US', addressLines: '1 Elm St', zipCode: { value: '12345' } } ],
                 email: [ { email: { value: 'a@b.test' }, type: { value: 'HOME' } } ] }");
             var full = new MemberJson(json);
             Assert.Equal("Lee", full.LastName);
             Assert.Equal("Q", full.MiddleName);
             Assert.Equal("12345", full.GetMemberProperty("A1_ZIPCODE", ""));
             Assert.Equal("a@b.test", full.Emails[0].EmailAddress);
+            Assert.Equal("1 Elm St", full.GetMemberProperty("A1_STREETADDRESS", ""));
+            full.CustomRosterFields.Add(new Field { Name = "5", Value = "Left" });
+            Assert.Equal("Left", full.GetMemberProperty("CUSTOMFIELD5", ""));
+            Assert.Null(full.GetMemberProperty("A1_CITY", "ADR_CSZ"));
+            Assert.Equal("", full.TransformedFieldValues["ADR_CITY"]);
 
             var basic = new MemberJson(json, true);
             Assert.Equal("Lee", basic.LastName);
             Assert.Equal("M1", basic.MemberId);
+            Assert.Equal("", basic.GetMemberProperty("PRIMARYEMAIL", ""));
+
+            Assert.Empty(new MemberJson(JObject.Parse("{ memberId: 'M2', lastName: 'Ng' }")).Addresses);
         }
 
         /// <summary>

@@ -85,14 +85,14 @@ namespace MFIntegrationEntity.Event
                 if (BreakoutHeadcount == true)
                 {
                     // Headings are looked up only among direct children of REG_HEADCOUNT, not
-                    // deeper.
+                    // deeper. Without HC_HEADINGS there are no breakouts.
                     XElement headings = (from e in headCounts.Elements() where e.Name == "HC_HEADINGS" select e).Take(1).SingleOrDefault();
 
                     CalendarEventBreakoutInfo brk;
                     
                     // Each child of HC_HEADINGS becomes one breakout, kept in document order. A
                     // missing attribute leaves that property at its default: null, false or 0.
-                    foreach (XElement elem in headings.Elements())
+                    foreach (XElement elem in (headings != null ? headings.Elements() : Enumerable.Empty<XElement>()))
                     {
                         brk = new CalendarEventBreakoutInfo();
                         

@@ -82,10 +82,10 @@ namespace MFIntegrationEntity.Roster
         }
 
         /// <summary>
-        /// Sets only the id and name fields and leaves every list and the hashtable null; basicInfo
-        /// is not read.
+        /// Sets only the id and name fields, with every list and the hashtable empty; basicInfo is
+        /// not read.
         /// </summary>
-        public MemberJson(JObject json, Boolean basicInfo)
+        public MemberJson(JObject json, Boolean basicInfo) : this()
         {
             MemberId = ReadProperty(json, "memberId",false);            
             ParentMemberId = ReadProperty(json, "parentMemberId");
@@ -118,16 +118,13 @@ namespace MFIntegrationEntity.Roster
             Employer = ReadProperty(json, "employer");
             BirthDate = ReadProperty(json, "birthDate",true);
 
-            // Both "addresses" and "email" must be present in the JSON; a missing key makes
-            // Children() throw on null.
-            foreach (JObject jo in json["addresses"].Children())
+            // A missing "addresses" or "email" key leaves that list empty.
+            foreach (JObject jo in (json["addresses"] ?? new JArray()).Children())
             {
                 Address ca = new Address();
                 ca.LocationType = ReadProperty(jo, "addressType");           // 'HOME'
                 ca.Location = ReadProperty(jo, "location");                  // 'United States'
-                // The result of this read is discarded, so StreetAddress, City, State and the
-                // other address line fields stay unset on addresses built here.
-                ReadProperty(jo, "addressLines");
+                ca.StreetAddress = ReadProperty(jo, "addressLines");
                 ca.ZipCode = ReadProperty(jo, "zipCode", true);
                 ca.Telephone = ReadProperty(jo, "phoneNumber", true);
                 ca.Fax = ReadProperty(jo, "fax", true);
@@ -135,7 +132,7 @@ namespace MFIntegrationEntity.Roster
                 Addresses.Add(ca);
             }
 
-            foreach (JObject jo in json["email"].Children())
+            foreach (JObject jo in (json["email"] ?? new JArray()).Children())
             {
                 Email cm = new Email();
                 cm.EmailAddress = ReadProperty(jo, "email",true);
@@ -311,10 +308,9 @@ namespace MFIntegrationEntity.Roster
                     // "CUSTOMFIELD5" gives 5, while a non-numeric suffix makes Convert.ToInt32
                     // throw.
                     int cfIndex = Convert.ToInt32(fieldName.Substring(11));
-                    // The number is compared with the count of custom fields but then matched
-                    // against each field's Name as text, so field "5" is found only when there are
-                    // at least six custom fields.
-                    if (cfIndex < this.CustomRosterFields.Count)
+                    // The number is matched against each field's Name as text, so field "5" is
+                    // found however many custom fields there are.
+                    if (this.CustomRosterFields.Count > 0)
                     {
                         Field cf = CustomRosterFields.Where(c => c.Name == cfIndex.ToString()).Take(1).SingleOrDefault();
                         if (cf != null)
@@ -343,9 +339,8 @@ namespace MFIntegrationEntity.Roster
                     }
                     // Worked example: "Springfield, IL 62704" sets CITY to "Springfield", STATE to
                     // "IL" and POSTALCODE to "62704". Split always returns at least one element,
-                    // so CITY is always written, even as an empty string. A null retVal throws
-                    // here.
-                    string[] temp = retVal.Split(',');
+                    // so CITY is always written, even as an empty string for a null retVal.
+                    string[] temp = (retVal ?? "").Split(',');
                     if (temp.Length >= 1)
                     {
                         TransformedFieldValues[prefix + "CITY"] = temp[0];

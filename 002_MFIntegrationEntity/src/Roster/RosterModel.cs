@@ -411,7 +411,7 @@ namespace MFIntegrationEntity.Roster
                             i = 0;
                             foreach (Address a in Addresses)
                             {
-                                if (a.LocationType.Equals(addressType, StringComparison.CurrentCultureIgnoreCase))
+                                if (!string.IsNullOrEmpty(a.LocationType) && a.LocationType.Equals(addressType, StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     addrIndex = i;
                                     break;
@@ -611,7 +611,7 @@ namespace MFIntegrationEntity.Roster
                     // prefix. With no space after the comma, the whole remainder is stored as
                     // STATE and no POSTALCODE is written. The returned rosterValue itself is not
                     // changed.
-                    string[] citySt = rosterValue.Split(',');
+                    string[] citySt = (rosterValue ?? "").Split(',');
                     if (citySt.Length >= 1)
                     {
                         this.TransformedFieldValues[addrPrefix + "CITY"] = citySt[0];
@@ -655,7 +655,7 @@ namespace MFIntegrationEntity.Roster
                     int i = 0;
                     foreach (Address a in Addresses)
                     {
-                        if (a.LocationType.Equals(addressType, StringComparison.CurrentCultureIgnoreCase))
+                        if (!string.IsNullOrEmpty(a.LocationType) && a.LocationType.Equals(addressType, StringComparison.CurrentCultureIgnoreCase))
                         {
                             addrIndex = i;
                             break;
