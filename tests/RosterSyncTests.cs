@@ -22,9 +22,9 @@ namespace MFIntegration.Tests
             File.Delete(_statusFile);
         }
 
-        private MFSyncProvider Provider(string product = "JCM")
+        private MFSyncProvider Provider(string product = "JCM", ICHOProxyInteractor proxy = null)
         {
-            return new MFSyncProvider(new CHOProxyInteractor("01"), new MFJonasRosterSyncServiceInteractor(product, "CLUB1001"),
+            return new MFSyncProvider(proxy ?? new CHOProxyInteractor("01"), new MFJonasRosterSyncServiceInteractor(product, "CLUB1001"),
                 "01", 5, Path.Combine(_root, "Updates"), product, "12", "CLUB1001", _logs);
         }
 
@@ -57,8 +57,10 @@ namespace MFIntegration.Tests
             using (var services = new WebServices())
             {
                 var before = DateTime.Now;
-                Assert.True(Provider().Sync());
+                var provider = Provider();
+                Assert.True(provider.Sync());
                 Assert.Equal(new[] { "1001", "1002", "1003" }, Uploaded(services));
+                Assert.Empty(provider.MemberPhotoRequests);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(services.DataFolder, "Photos", "ann.jpg")),
                              File.ReadAllBytes(Path.Combine(services.DataFolder, "Images", "1001.jpg")));
 
@@ -97,6 +99,52 @@ namespace MFIntegration.Tests
                 Assert.False(Provider().Sync());
                 Assert.Empty(Uploaded(services));
                 Assert.Contains("Unknown club CLUB1001", Log());
+
+                // past the connection check the upload is refused, and LastSend stays
+                var before = DateTime.Now;
+                Assert.False(Provider().Sync(true));
+                Assert.Empty(Uploaded(services));
+                Assert.True(DataFile.Load<MFSyncStatus>(_statusFile).LastSend < before);
+            }
+        }
+
+        /// <summary>
+        /// The proxy service, but a request that applies member updates fails.
+        /// </summary>
+        private class UpdatesFailingProxy : ICHOProxyInteractor
+        {
+            private readonly CHOProxyInteractor _proxy = new CHOProxyInteractor("01");
+
+            public string Request(string inputXml)
+            {
+                if (inputXml.Contains("<MemberUpdates"))
+                {
+                    throw new TimeoutException("No answer");
+                }
+                return _proxy.Request(inputXml);
+            }
+
+            public string GetLastRosterUpdate(DateTime dateTime) { return _proxy.GetLastRosterUpdate(dateTime); }
+            public string GetProfileSettings() { return _proxy.GetProfileSettings(); }
+            public string GetStatementDetailedRecordCount(string memberNumber, DateTime statementEndDate) { return _proxy.GetStatementDetailedRecordCount(memberNumber, statementEndDate); }
+            public byte[] GetPhoto(string imageName, string imageType, DateTime endDate, string memberNumber) { return _proxy.GetPhoto(imageName, imageType, endDate, memberNumber); }
+        }
+
+        [Fact]
+        public void FailedPushToProxyIsFetchedAgain()
+        {
+            using (var services = new WebServices())
+            {
+                var before = DateTime.Now;
+                Assert.False(Provider("JCM", new UpdatesFailingProxy()).Sync());
+                var status = DataFile.Load<MFSyncStatus>(_statusFile);
+                Assert.True(status.LastReceive < before);
+                Assert.Equal(DateTime.MinValue, status.LastImport);
+                Assert.Contains("Push to Proxy Service: Failed;", status.LastStatus);
+
+                Assert.True(Provider().Sync());
+                var proxy = DataFile.Load<ProxyData>(Path.Combine(services.DataFolder, "Proxy.xml"));
+                Assert.Equal("555-0102", proxy.Members.Single(m => m.Member.MemberNumber == "1002").Member.CellPhone);
             }
         }
 
@@ -137,7 +185,7 @@ namespace MFIntegration.Tests
         [Fact]
         public void EncoreSyncUsesJsonRequest()
         {
-            using (var services = new WebServices())
+            using (var services = new WebServices(data => EditData<ProxyData>(data, "Proxy.xml", p => p.Members[0].Member.Addresses[0].LocationType = "7")))
             {
                 Assert.True(Provider("ENCORE").Sync());
                 Assert.Contains("Performing Specialized Encore Sync", Log());
@@ -145,6 +193,7 @@ namespace MFIntegration.Tests
                 Assert.Equal(new[] { "1001", "1002", "1003" }, Uploaded(services));
                 var ann = Roster(services).Members.Single(m => m.MembershipData.Member.MemberNumber == "1001").MembershipData.Member;
                 Assert.Equal("Springfield", ann.Addresses[0].City);
+                Assert.Equal("7", ann.Addresses[0].LocationType);
                 Assert.Equal("ann@club.test", ann.Emails[0].EmailAddress);
             }
         }
@@ -180,6 +229,7 @@ namespace MFIntegration.Tests
 
                 provider.SaveImage("photo.jpg", new byte[] { 0xFF, 0xD8, 1, 2, 3, 4, 5, 6 });
                 var saved = provider.SaveImage("photo.jpg", new byte[] { 0xFF, 0xD8, 9 });
+                Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "photo.jpg"), saved);
                 Assert.Equal(new byte[] { 0xFF, 0xD8, 9 }, File.ReadAllBytes(saved));
                 File.Delete(saved);
             }

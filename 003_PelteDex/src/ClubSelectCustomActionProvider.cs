@@ -136,7 +136,7 @@ namespace PelteDex
                     newAddressGuid = Guid.NewGuid().ToString();
 
                     // Inserts one row per matching member and address type. If no AddressTypes row
-                    // has this description, nothing is inserted and no error is raised.
+                    // has this description, nothing is inserted and the address is not added.
                     string sqlAdd = string.Format(
                         @"insert into Addresses(AddressKey,AddressName,AddressDescription,Addressee,State,Country,AddressTypeKey) 
                     SELECT '{0}','',AddressTypes.Description, m.FirstName + ' ' + m.LastName, '' as State, 'US' as Country, AddressTypes.AddressTypeKey 
@@ -166,8 +166,7 @@ namespace PelteDex
                         // Reuses the open connection and the same parameters (@companyCode,
                         // @addressType, @member1) that the lookup used.
                         cmd.CommandText = sqlAdd;
-                        cmd.ExecuteScalar();
-                        addressOkay = true;
+                        addressOkay = cmd.ExecuteNonQuery() > 0;
                     }
                     catch (Exception ex)
                     {
@@ -203,7 +202,7 @@ namespace PelteDex
                 }
             }
 
-            return !isError;
+            return !string.IsNullOrEmpty(newAddressGuid);
             
         }
 

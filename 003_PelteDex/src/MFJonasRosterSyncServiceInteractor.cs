@@ -27,10 +27,10 @@ namespace PelteDex
         #region IMFJonasRosterSyncServiceInteractor Memebers
 
         /// <summary>
-        /// This constructor leaves MemberPhotoRequests null; only the parameterless one creates the
-        /// list, and that one leaves club and product null.
+        /// Both constructors create MemberPhotoRequests; the parameterless one leaves club and
+        /// product null.
         /// </summary>
-        public MFJonasRosterSyncServiceInteractor(string jonasProduct, string clubId)
+        public MFJonasRosterSyncServiceInteractor(string jonasProduct, string clubId) : this()
         {
             _jonasProduct = jonasProduct;
             _clubId = clubId;

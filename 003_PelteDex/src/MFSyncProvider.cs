@@ -202,7 +202,8 @@ namespace PelteDex
                         DateTime dtSend = DateTime.Now;
 
                         success = SendUpdateToMFService(updates);
-                        syncSettings.LastSend = dtSend;
+                        // A failed upload keeps LastSend, so its members are sent again next run.
+                        if (success) syncSettings.LastSend = dtSend;
                         syncSettings.LastStatus += "SendUpdateToMFService: Done;";
                         LogOutput(@"Finished Sending updates to MembersFirst Web Service");
                     }
@@ -268,6 +269,7 @@ namespace PelteDex
                 }
 
                 List<MemberUpdate> mfUpdates = null;
+                var lastReceive = syncSettings.LastReceive;
                 // get and send jonas updates
 
                 if (success)
@@ -312,6 +314,8 @@ namespace PelteDex
                     catch (Exception ex)
                     {
                         success = false;
+                        // The updates are asked for again on the next run.
+                        syncSettings.LastReceive = lastReceive;
                         syncSettings.LastStatus += "Push to Proxy Service: Failed;";
                         LogOutput(@"Error Pushing updates to Jonas Proxy Service");
                         LogOutput(ex.Message, true);
@@ -330,13 +334,13 @@ namespace PelteDex
         public String SaveImage(String photoFileName, byte[] imageBytes)
         {
             MemoryStream ms = new MemoryStream(imageBytes);
-            var myfilestream = new FileStream(_imagesDirectory + photoFileName, FileMode.Create,
+            var myfilestream = new FileStream(Path.Combine(_imagesDirectory, photoFileName), FileMode.Create,
                                               FileAccess.Write);
 
             var br = new BinaryWriter(myfilestream);
             br.Write(imageBytes);
             br.Close();
-            return _imagesDirectory + photoFileName;
+            return Path.Combine(_imagesDirectory, photoFileName);
         }
         #endregion
 
@@ -533,7 +537,8 @@ namespace PelteDex
                             if (adr.LocationType.ToInt() > 0)
                             {
                                 var addr = lastRosterUpdate.rosterexport.clubfields.AddressTypes.AddressType.Where(a => a.ID == adr.LocationType).Take(1).SingleOrDefault();
-                                adr.LocationType = addr.Description;
+                                // An id with no address type stays as it is.
+                                if (addr != null) adr.LocationType = addr.Description;
                             }
                         }
 
@@ -543,7 +548,7 @@ namespace PelteDex
                             if (eml.EmailType.ToInt() > 0)
                             {
                                 var addr = lastRosterUpdate.rosterexport.clubfields.AddressTypes.AddressType.Where(a => a.ID == eml.EmailType).Take(1).SingleOrDefault();
-                                eml.EmailType = addr.Description;
+                                if (addr != null) eml.EmailType = addr.Description;
                             }
                         }
 
@@ -744,7 +749,7 @@ namespace PelteDex
                             LogOutput("Error Processing Batch");
                             success = false;
                         }
-                        foreach (MemberUpdateStatus updateStatus in response.MemberUpdates)
+                        foreach (MemberUpdateStatus updateStatus in response.MemberUpdates ?? new List<MemberUpdateStatus>())
                         {
                             if (updateStatus.Success)
                             {
@@ -1010,6 +1015,7 @@ namespace PelteDex
             }
 
             // send each update via CHOProxy.
+            var failed = 0;
             foreach (var update in updates)
             {
                 try
@@ -1033,6 +1039,7 @@ namespace PelteDex
                 {
                     LogOutput("Item Failed");
                     LogOutput(ex.Message);
+                    failed++;
                 }
             }
             //wait briefly
@@ -1045,6 +1052,12 @@ namespace PelteDex
                 UpdateUpdatesFile(update.MemberNumber);
             }
             LogOutput(@"Finished Synchronizing Update File");
+
+            // A failed item fails the push, so that its update is asked for again.
+            if (failed > 0)
+            {
+                throw new Exception(failed.ToString() + " of " + updates.Count.ToString() + " Updates Failed");
+            }
         }
 
         #endregion
