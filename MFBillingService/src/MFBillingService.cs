@@ -14,7 +14,7 @@ namespace MFBillingService
 {
     public class MFBillingService : ServiceBase
     {
-        private int _timer;
+        private int _timerInterval;
         private System.Timers.Timer _timerObj;
         private ServiceWorkerClass _worker;
 
@@ -31,7 +31,7 @@ namespace MFBillingService
         {
             InitializeComponent();
             // This throws if the TimerInterval key is missing, because the lookup returns null.
-            _timer = ConfigurationManager.AppSettings["TimerInterval"].ToString().ToInt();
+            _timerInterval = ConfigurationManager.AppSettings["TimerInterval"].ToString().ToInt();
 
             //TeeTimesTimer Initialize
             var filename = AppDomain.CurrentDomain.BaseDirectory + "\\settings.xml";
@@ -130,18 +130,18 @@ namespace MFBillingService
                 _teeTimesTimer.Start();
             }
 
-            double inter = Convert.ToDouble(_timer);
+            double interval = Convert.ToDouble(_timerInterval);
             // Values under 60 are read as minutes, so 5 becomes 300000 ms. A value from 60 to 999
             // is read as seconds, so 120 becomes 120000 ms. A value of 1000 or more is used as
             // milliseconds.
-            if (inter < 60)
+            if (interval < 60)
             {
-                inter = inter * 60;
-                inter = inter * 1000;
+                interval = interval * 60;
+                interval = interval * 1000;
             }
-            if (inter < 1000)
+            if (interval < 1000)
             {
-                inter = inter * 1000;
+                interval = interval * 1000;
             }
 
             if (_timerObj != null)
@@ -158,7 +158,7 @@ namespace MFBillingService
                 {
                     worker.LogServiceOutput("Connection is Valid");
                     worker.LogServiceOutput(string.Format("Starting at {0}", DateTime.Now.ToString()));
-                    worker.LogServiceOutput(string.Format("Starting with Interval {0}", inter.ToString()));
+                    worker.LogServiceOutput(string.Format("Starting with Interval {0}", interval.ToString()));
                     if (CanRun())
                     {
                         worker.DoTheWork();
@@ -171,7 +171,7 @@ namespace MFBillingService
 
                 // The interval is assigned only after the initial sync, so the first tick comes
                 // one full interval after that sync ends.
-                _timerObj.Interval = inter;
+                _timerObj.Interval = interval;
                 _timerObj.AutoReset = true;
                 _timerObj.Enabled = true;
                 _timerObj.Start();

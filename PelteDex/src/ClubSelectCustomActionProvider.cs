@@ -355,12 +355,12 @@ namespace PelteDex
             // Define Connection String
             string strServerName = GetDatabaseServerName();
             string strDatabaseName = GetDatabaseName();
-            List<Company> addresses = new List<Company>();
+            List<Company> companies = new List<Company>();
 
             if (string.IsNullOrEmpty(strServerName))
             {
                 LogOutput("Unable to get Database Info", false);
-                return addresses;
+                return companies;
             }
 
             DataTable tbl = null;
@@ -402,7 +402,7 @@ namespace PelteDex
                 {
                     try
                     {
-                        addresses.Add(new Company(
+                        companies.Add(new Company(
                             row["Company"].ToString(), row["Company"].ToString(),
                             row["CompanyName"].ToString(), row["CompanyName"].ToString()));
                     }
@@ -413,7 +413,7 @@ namespace PelteDex
                 }
             }
 
-            return addresses;
+            return companies;
             
         }
     }   

@@ -302,7 +302,7 @@ namespace PelteDex
             }
 
 
-            BillingDetailResponse lists = null;
+            BillingDetailResponse billingDetail = null;
             try
             {
                 AddDebugMessage(string.Format("Getting Items for Billing - Event Registration"));
@@ -315,18 +315,18 @@ namespace PelteDex
 
                 if (chitFiles != null && chitFiles.Count > 0)
                 {
-                    lists = new BillingDetailResponse();
-                    lists.Parms = BillingParms;
-                    lists.Chits = chitFiles;
+                    billingDetail = new BillingDetailResponse();
+                    billingDetail.Parms = BillingParms;
+                    billingDetail.Chits = chitFiles;
 
                     // The file name has minute precision on a 24-hour clock.
                     usePath = usePath + DateTime.Now.ToString("yyyyMMddHHmm") + ".xml";
 
-                    var s = XmlHelper.Serialize(lists, "Jam2Jonas");
-                    AddDebugMessage(s);
+                    var xml = XmlHelper.Serialize(billingDetail, "Jam2Jonas");
+                    AddDebugMessage(xml);
                     using (StreamWriter file = new StreamWriter(usePath))
                     {
-                        file.Write(s);
+                        file.Write(xml);
 
                         result = true;
                     }
@@ -353,9 +353,9 @@ namespace PelteDex
             }
 
             // Archives each chit's download file after the import has been launched.
-            if (lists != null)
+            if (billingDetail != null)
             {
-                foreach (BillingCHIT chit in lists.Chits)
+                foreach (BillingCHIT chit in billingDetail.Chits)
                 {
                     this.DeleteDownloadFile(chit);
                 }
@@ -460,21 +460,21 @@ namespace PelteDex
 
             // An unsuccessful or null response leaves the default AdminAuthorization with success
             // unset.
-            var r = Client.AuthorizeUser(Settings.MF_ID, username, pwd);
-            if (r != null)
+            var response = Client.AuthorizeUser(Settings.MF_ID, username, pwd);
+            if (response != null)
             {
-                if (r.Success)
+                if (response.Success)
                 {
-                    result.success = r.Success;
+                    result.success = response.Success;
 
-                    result.AdminID = r.Admin_ID;
-                    result.Name = r.StatusMsg;
-                    result.EnableEventReg = r.EnableEventReg;
-                    result.EnableTeeTimes = r.EnableTeeTimes;
-                    result.EnableAutoSettle = r.EnableAutoSettle;
-                    result.AdminUrl = r.AdminUrl;
-                    result.ClubName = r.ClubName;
-                    result.CSMEmail = r.CSMEmail;
+                    result.AdminID = response.Admin_ID;
+                    result.Name = response.StatusMsg;
+                    result.EnableEventReg = response.EnableEventReg;
+                    result.EnableTeeTimes = response.EnableTeeTimes;
+                    result.EnableAutoSettle = response.EnableAutoSettle;
+                    result.AdminUrl = response.AdminUrl;
+                    result.ClubName = response.ClubName;
+                    result.CSMEmail = response.CSMEmail;
 
                 }
             }
@@ -571,8 +571,8 @@ namespace PelteDex
             {
                 _messages.Add(string.Format("Getting file Contents - PelnoNo Tee Times"));
 
-                string w = Settings.Jonas_Working_Path;
-                if (!w.EndsWith("\\")) { w = w + "\\"; }
+                string workingPath = Settings.Jonas_Working_Path;
+                if (!workingPath.EndsWith("\\")) { workingPath = workingPath + "\\"; }
                 TeeTimesFileDownloadResponse downloadResult = Client.GetTeeTimesFileContent(Settings.MF_ID, _JCM,
                     Environment.MachineName);
 
@@ -582,8 +582,8 @@ namespace PelteDex
                     foreach (EventIntegrationFile file in downloadResult.Files)
                     {
                         // Save it locally 
-                        string filename = w + file.FileName + ".txt";
-                        if (!IsPathInFolder(w, filename))
+                        string filename = workingPath + file.FileName + ".txt";
+                        if (!IsPathInFolder(workingPath, filename))
                         {
                             _messages.Add(string.Format("Skipping file with invalid name: {0}", file.FileName));
                             continue;

@@ -24,7 +24,7 @@ namespace PelteDex
             MemberPhotoRequests = new List<PhotoImageRequest>();
         }
 
-        #region IMFJonasRosterSyncServiceInteractor Memebers
+        #region IMFJonasRosterSyncServiceInteractor Members
 
         /// <summary>
         /// Both constructors create MemberPhotoRequests; the parameterless one leaves club and

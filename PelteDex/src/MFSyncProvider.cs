@@ -178,7 +178,7 @@ namespace PelteDex
                 {
                     LogOutput(@"Getting Jonas Updates");
 
-                    updates = GetJonasUpates(syncSettings);
+                    updates = GetJonasUpdates(syncSettings);
                     syncSettings.LastStatus = "Get Updates: Done;";
                     LogOutput(@"Finished Getting Jonas Updates");
                 }
@@ -396,14 +396,14 @@ namespace PelteDex
 
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
 
-            var utilityInstance = new XmlSerializer(statusObj.GetType());
+            var serializer = new XmlSerializer(statusObj.GetType());
             try
             {
                 var path = System.Environment.CurrentDirectory + @"\MFStatus.xml";
 
                 using (var tw = new StreamWriter(path, false))
                 {
-                    utilityInstance.Serialize(tw, statusObj);
+                    serializer.Serialize(tw, statusObj);
                 }
             }
             catch (Exception ex)
@@ -450,7 +450,7 @@ namespace PelteDex
         /// Gets updates directly from Jonas.
         /// NOTE: there are different methods required depending on certain conditions like Jonas Product, etc.
         /// </summary>
-        private List<Members> GetJonasUpates(MFSyncStatus status)
+        private List<Members> GetJonasUpdates(MFSyncStatus status)
         {
             // create the list we will return
             var retMembers = new Dictionary<string, Members>();
@@ -585,15 +585,15 @@ namespace PelteDex
             else
             {
                 LogOutput(@"Performing a Full Sync : Requesting All Members");
-                MemberList cco = GetAllMembers();
-                if (cco == null)
+                MemberList memberList = GetAllMembers();
+                if (memberList == null)
                 {
                     LogOutput(@"GetAllMembers returned NULL object", true);
-                    cco = new MemberList();
+                    memberList = new MemberList();
                 }
                 LogOutput(@"Finished Requesting All Members");
 
-                foreach (string s in cco.AllCompanyMembers.AllMembers)
+                foreach (string s in memberList.AllCompanyMembers.AllMembers)
                 {
                     if (status.FullSync) LogOutput(@"Processing Member : " + s);
 
@@ -1358,7 +1358,7 @@ namespace PelteDex
         }
         #endregion
 
-        #region HtmlAgiltyPackMethod 
+        #region HtmlAgilityPackMethod 
 
         public static string GetFormattedXml(string xml)
         {

@@ -67,7 +67,7 @@ namespace MFIntegrationEntity.Event
         /// This property and the next two carry no DataMember, so DataContract serialization leaves
         /// them out.
         /// </summary>
-        public int ResponsibliltyOf { get; set; }
+        public int ResponsibilityOf { get; set; }
 
         public int ItemQuantity { get; set; }
 
