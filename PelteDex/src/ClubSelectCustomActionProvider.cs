@@ -342,8 +342,7 @@ namespace PelteDex
 
         public static string GetDatabaseName()
         {
-            string strDatabaseName = "CSG_ACCT1";
-            return strDatabaseName;
+            return "CSG_ACCT1";
         }
 
         /// <summary>

@@ -541,8 +541,7 @@ namespace PelteDex
                         {
                             foreach (string row in file.Content)
                             {
-                                string r = row;
-                                sr.WriteLine(r);
+                                sr.WriteLine(row);
                             }
                         }
                     }
@@ -597,8 +596,7 @@ namespace PelteDex
                         {
                             foreach (string row in file.Content)
                             {
-                                string r = row;
-                                sr.WriteLine(r);
+                                sr.WriteLine(row);
                             }
                         }
                     }

@@ -38,9 +38,8 @@ namespace PelteDex
 
         public List<MemberUpdate> GetChanges(DateTime startTime, DateTime endTime)
         {
-            // Each call opens its own client and stores it in _client, because Close and Dispose
-            // work on the field rather than the local.
-            using (RosterSyncServiceClient client = _client = new RosterSyncServiceClient())
+            // Each call opens its own client in _client, the field that Close and Dispose work on.
+            using (_client = new RosterSyncServiceClient())
             {
                 RosterSyncResponse resp = _client.GetChanges(_clubId, startTime, endTime, _jonasProduct);
                 // Close runs before the using block ends, so Dispose finds a closed client; an
@@ -53,7 +52,7 @@ namespace PelteDex
 
         public RosterSyncUploadResponse UploadChanges(List<Members> members)
         {
-            using (RosterSyncServiceClient client = _client = new RosterSyncServiceClient())
+            using (_client = new RosterSyncServiceClient())
             {
                 RosterSyncUploadResponse resp = _client.UploadChanges(_clubId, _jonasProduct, members);
                 Close();
@@ -64,7 +63,7 @@ namespace PelteDex
 
         public bool UpdateConfigurationChanges(MetaData.Configurations data, List<MetaData.AddressType> addressTypes)
         {
-            using (RosterSyncServiceClient client = _client = new RosterSyncServiceClient())
+            using (_client = new RosterSyncServiceClient())
             {
                 RosterSyncResponse resp = _client.UploadConfiguration(_clubId, data, _jonasProduct, addressTypes);
                 Close();
@@ -75,10 +74,8 @@ namespace PelteDex
 
         public bool UploadMemberImage(PhotoImageRequest req, PhotoImageResponse resp)
         {
-            using (RosterSyncServiceClient client = _client = new RosterSyncServiceClient())
+            using (_client = new RosterSyncServiceClient())
             {
-                // This result is never used; the bytes go to the service unchanged inside resp.
-                String content = System.Text.Encoding.ASCII.GetString(resp.Content);
                 // The caller's response object is changed here, so the name the caller chose
                 // travels with the upload.
                 resp.ImageName = req.ImagePicRequest.ImageName;
@@ -91,7 +88,7 @@ namespace PelteDex
 
         public RosterSyncResponse ValidateConnection()
         {
-            using (RosterSyncServiceClient client = _client = new RosterSyncServiceClient())
+            using (_client = new RosterSyncServiceClient())
             {
                 RosterSyncResponse resp = _client.ValidateConnection(_clubId, _jonasProduct);
                 Close();

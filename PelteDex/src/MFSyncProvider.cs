@@ -333,7 +333,6 @@ namespace PelteDex
 
         public String SaveImage(String photoFileName, byte[] imageBytes)
         {
-            MemoryStream ms = new MemoryStream(imageBytes);
             var myfilestream = new FileStream(Path.Combine(_imagesDirectory, photoFileName), FileMode.Create,
                                               FileAccess.Write);
 
@@ -629,8 +628,7 @@ namespace PelteDex
                             var xele2 = XDocument.Parse(s2);
 
                             // Checking to see if the member data is different then the previous, if so send it
-                            var b = XNode.DeepEquals(xele1, xele2);
-                            if (!b)
+                            if (!XNode.DeepEquals(xele1, xele2))
                             {
                                 hasChanges = true;
                             }
@@ -1089,9 +1087,7 @@ namespace PelteDex
                 response = _choProxy.Request(XmlHelper.Serialize(SynchReq));
             }
 
-            var retList = XmlHelper.Deserialize<MemberList>(response);
-
-            return retList;
+            return XmlHelper.Deserialize<MemberList>(response);
         }
 
         /// <summary>
@@ -1108,8 +1104,7 @@ namespace PelteDex
             try
             {
                 response = _choProxy.Request(XmlHelper.Serialize(SynchReq, "SynchRequest"));
-                var cfg = XmlHelper.Deserialize<Configurations>(response);
-                return cfg;
+                return XmlHelper.Deserialize<Configurations>(response);
             }
             catch (Exception ex)
             {
@@ -1176,13 +1171,10 @@ namespace PelteDex
                 dateTime = DateTime.Now;
 
             // The specified time is specified minus the updated interval
-            dateTime = dateTime.AddMinutes((int)(_rosterUpdateInterval * -1));
+            dateTime = dateTime.AddMinutes(_rosterUpdateInterval * -1);
 
             var response = _choProxy.GetLastRosterUpdate(dateTime);
-            var list = XmlHelper.Deserialize<MemberUpdateList>(response);
-
-            //return it
-            return list;
+            return XmlHelper.Deserialize<MemberUpdateList>(response);
         }
 
         /// <summary>
@@ -1195,7 +1187,7 @@ namespace PelteDex
                 dateTime = DateTime.Now;
 
             // The specified time is specified minus the updated interval
-            dateTime = dateTime.AddMinutes((int)(_rosterUpdateInterval * -1));
+            dateTime = dateTime.AddMinutes(_rosterUpdateInterval * -1);
             LogOutput(@"GetEncoreLastRosterUpdate:" + dateTime.ToString());
 
             var jsRequest = new JsonRequest();
@@ -1352,9 +1344,7 @@ namespace PelteDex
         {
             var fileContent = File.ReadAllText(path);
 
-            var xmlContent = CryptographyUtility.Decrypt(fileContent);
-
-            return xmlContent;
+            return CryptographyUtility.Decrypt(fileContent);
         }
         #endregion
 

@@ -263,8 +263,7 @@ namespace MFIntegrationEntity.Roster
                     // DATEJOINED and DATERESIGNED are run through ToShortDate and then
                     // DateTime.ToString(), so the result is in the current culture's full
                     // date-and-time format, not the raw source string.
-                    DateTime dt = this.DateJoined.ToShortDate();
-                    rosterValue = dt.ToString();
+                    rosterValue = this.DateJoined.ToShortDate().ToString();
                     break;
                 case "DATERESIGNED":
                     rosterValue = this.DateResigned.ToShortDate().ToString();
